@@ -1,0 +1,167 @@
+// Stand-in for the Unity engine's audio and camera devices: AudioSource (logs what it plays), AudioClip, a Microphone fed from the WAV file the host names, two blank webcams.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        internal float[] data = new float[0];
+        public int samples { get; private set; }
+        public int channels { get; private set; }
+        public int frequency { get; private set; }
+        public float length { get { return frequency == 0 ? 0 : samples / (float)frequency; } }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, data = new float[lengthSamples * channels] };
+        }
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream) { return Create(name, lengthSamples, channels, frequency, stream); }
+
+        public bool GetData(float[] buffer, int offsetSamples)
+        {
+            if (data.Length == 0) return false;
+            for (int i = 0; i < buffer.Length; i++) buffer[i] = data[(((offsetSamples * channels + i) % data.Length) + data.Length) % data.Length];
+            return true;
+        }
+        public bool SetData(float[] buffer, int offsetSamples)
+        {
+            if (data.Length == 0) return false;
+            for (int i = 0; i < buffer.Length; i++) data[(((offsetSamples * channels + i) % data.Length) + data.Length) % data.Length] = buffer[i];
+            return true;
+        }
+        internal float Peak() { return data.Length == 0 ? 0 : data.Max(Math.Abs); }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f, pitch = 1f;
+        public bool mute, loop, playOnAwake;
+        [NonSerialized] bool playing;
+        [NonSerialized] float startTime;
+
+        float Elapsed { get { return (Time.unscaledTime - startTime) * pitch; } }
+        public bool isPlaying { get { return playing && clip != null && (loop || Elapsed < clip.length); } }
+        public float time { get { return clip == null || clip.length == 0 ? 0 : Elapsed % clip.length; } }
+
+        public void Play()
+        {
+            playing = true;
+            startTime = Time.unscaledTime;
+            Log(clip);
+        }
+        public void PlayOneShot(AudioClip oneShot) { Log(oneShot); }
+        public void PlayOneShot(AudioClip oneShot, float scale) { Log(oneShot); }
+        public void Stop() { playing = false; }
+        public void Pause() { playing = false; }
+
+        void Log(AudioClip c)
+        {
+            if (c == null) return;
+            Debug.Log("[audio] " + name + " plays " + c.name + " (" + c.length.ToString("0.00") + " s, peak " + c.Peak().ToString("0.00")
+                + (mute || volume == 0 ? ", muted" : "") + (pitch != 1 ? ", pitch " + pitch.ToString("0.0") : "") + ")");
+        }
+
+        /// <summary>The samples being played now, at the source's volume; silence when stopped or muted.</summary>
+        public void GetOutputData(float[] samples, int channel)
+        {
+            Array.Clear(samples, 0, samples.Length);
+            if (!isPlaying || mute) return;
+            int position = (int)(time * clip.frequency);
+            for (int i = 0; i < samples.Length; i++)
+            {
+                int s = position - samples.Length + i;
+                samples[i] = clip.data[((s * clip.channels + channel) % clip.data.Length + clip.data.Length) % clip.data.Length] * volume;
+            }
+        }
+    }
+
+    public static class Microphone
+    {
+        class Recording { public AudioClip clip; public bool loop; public int position; public double cursor; }
+        static List<Recording> recordings = new List<Recording>();
+        static float[] source;
+        static int sourceRate;
+
+        public static string[] devices { get { return new[] { "Built-in Microphone" }; } }
+
+        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
+        {
+            if (source == null) Load();
+            var r = new Recording { clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false), loop = loop };
+            recordings.Add(r);
+            Feed(r, 1);
+            return r.clip;
+        }
+        public static void End(string deviceName) { recordings.Clear(); }
+        public static bool IsRecording(string deviceName) { return recordings.Count > 0; }
+        public static int GetPosition(string deviceName) { return recordings.Count == 0 ? 0 : recordings[recordings.Count - 1].position; }
+
+        internal static void Tick()
+        {
+            foreach (Recording r in recordings.ToArray()) Feed(r, (int)Math.Round(Player.frameTime * r.clip.frequency));
+        }
+
+        static void Feed(Recording r, int count)
+        {
+            double step = sourceRate / (double)r.clip.frequency;
+            for (int i = 0; i < count; i++)
+            {
+                if (r.position >= r.clip.samples)
+                {
+                    if (!r.loop) { recordings.Remove(r); return; }
+                    r.position = 0;
+                }
+                int s = (int)r.cursor;
+                r.clip.data[r.position++] = s < source.Length ? source[s] : 0f;
+                r.cursor += step;
+            }
+        }
+
+        /// <summary>Reads the host's WAV file (PCM 16-bit, channels mixed down); without one the microphone hears silence.</summary>
+        static void Load()
+        {
+            source = new float[0];
+            sourceRate = 44100;
+            if (string.IsNullOrEmpty(Player.microphoneWav)) return;
+            byte[] b = File.ReadAllBytes(Player.microphoneWav);
+            int channels = 1, bits = 16;
+            for (int p = 12; p + 8 <= b.Length;)
+            {
+                string id = System.Text.Encoding.ASCII.GetString(b, p, 4);
+                int size = BitConverter.ToInt32(b, p + 4);
+                if (id == "fmt ") { channels = BitConverter.ToInt16(b, p + 10); sourceRate = BitConverter.ToInt32(b, p + 12); bits = BitConverter.ToInt16(b, p + 22); }
+                if (id == "data" && bits == 16)
+                {
+                    int frames = Math.Min(size, b.Length - p - 8) / (2 * channels);
+                    source = new float[frames];
+                    for (int f = 0; f < frames; f++)
+                        for (int c = 0; c < channels; c++) source[f] += BitConverter.ToInt16(b, p + 8 + (f * channels + c) * 2) / 32768f / channels;
+                }
+                p += 8 + size + (size & 1);
+            }
+        }
+
+        internal static void Reset() { recordings.Clear(); source = null; }
+    }
+
+    public struct WebCamDevice
+    {
+        public string name { get; internal set; }
+        public bool isFrontFacing { get; internal set; }
+    }
+
+    public class WebCamTexture : Texture
+    {
+        public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Back Camera" }, new WebCamDevice { name = "Front Camera", isFrontFacing = true } }; } }
+        public string deviceName = "";
+        public bool isPlaying { get; private set; }
+        public WebCamTexture() { width = 640; height = 480; }
+        public WebCamTexture(string deviceName) : this() { this.deviceName = deviceName; }
+        public void Play() { isPlaying = true; Debug.Log("[camera] " + (deviceName == "" ? devices[0].name : deviceName) + " plays"); }
+        public void Stop() { isPlaying = false; Debug.Log("[camera] " + (deviceName == "" ? devices[0].name : deviceName) + " stops"); }
+    }
+}
