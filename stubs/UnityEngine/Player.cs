@@ -99,6 +99,14 @@ namespace UnityEngine
             foreach (Behaviour b in Behaviours()) if (b is MonoBehaviour && !b.destroyed) Call(b, "OnLevelWasLoaded", index, false);
         }
 
+        /// <summary>Takes an object out of the scene: a prefab asset, not found, updated or unloaded, that Instantiate copies.</summary>
+        public static void MakePrefab(GameObject g)
+        {
+            if (g.transform.parentTransform != null) g.transform.parentTransform.children.Remove(g.transform);
+            g.transform.parentTransform = null;
+            roots.Remove(g);
+        }
+
         internal static void KeepOnLoad(Object obj)
         {
             GameObject g = obj as GameObject ?? (obj as Component)?.gameObject;
