@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -18,8 +20,8 @@ namespace Example
         /// <summary>A new start of the game: fresh script state, the data folder, scene 0.</summary>
         public static void Start(string dataDir, string micWav = null, bool startScene = true)
         {
-            ResetScriptStatics();
             Player.Reset(dataDir ?? Player.dataPath);
+            ResetScriptStatics();
             Player.microphoneWav = micWav;
             Player.buildList = BuildList;
             Player.builders.Clear();
@@ -27,22 +29,27 @@ namespace Example
             if (startScene) Player.LoadFirstScene();
         }
 
+        static Dictionary<FieldInfo, object> initialStatics;
+
         // A new process starts with the scripts' static fields at their initial values; tests start many times in one.
         static void ResetScriptStatics()
         {
-            foreach (Type t in typeof(GlobalVariables).Assembly.GetTypes())
+            if (initialStatics == null)
             {
-                if (t.ContainsGenericParameters) continue;
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+                initialStatics = new Dictionary<FieldInfo, object>();
+                foreach (Type t in typeof(GlobalVariables).Assembly.GetTypes())
+                    if (!t.ContainsGenericParameters)
+                        foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                            if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
             }
+            foreach (var kv in initialStatics)
+                kv.Key.SetValue(null, kv.Value is Array a ? a.Clone() : kv.Value is IList l ? Activator.CreateInstance(l.GetType(), l) : kv.Value);
         }
 
         /// <summary>The active object with this name, or whose path ends with it ("Popup/Close").</summary>
         public static GameObject Find(string name)
         {
-            return Player.AllObjects().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || Path(g).EndsWith("/" + name)));
+            return Player.AllObjects().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || ("/" + Path(g)).EndsWith("/" + name)));
         }
 
         static string Path(GameObject g)

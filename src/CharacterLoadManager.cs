@@ -290,6 +290,9 @@ public class CharacterLoadManager : MonoBehaviour
         c.shirt.GetComponent<Image>().sprite = GlobalVariables.globalVariables.transparentSprite;
         c.glasses.GetComponent<Image>().sprite = GlobalVariables.globalVariables.transparentSprite;
         c.jewel.GetComponent<Image>().sprite = GlobalVariables.globalVariables.transparentSprite;
+        c.lipstick.GetComponent<Image>().sprite = GlobalVariables.globalVariables.transparentSprite;
+        c.mascaraLeft.GetComponent<Image>().sprite = GlobalVariables.globalVariables.transparentSprite;
+        c.mascaraRight.GetComponent<Image>().sprite = GlobalVariables.globalVariables.transparentSprite;
 
         // The eye parts are never left transparent. They go back to the first left/right pair,
         // which relies on the same pairing as SetClothesForCaracter.

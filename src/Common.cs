@@ -498,10 +498,12 @@ public class HomeButton : MonoBehaviour
 
     public void CharacterAppear()
     {
+        StartCoroutine(CharacterAppearCoroutine());
     }
 
     public void CharacterDissapear()
     {
+        missionCharacter.SetActive(false);
     }
 }
 public class PlayMission : MonoBehaviour

@@ -26,6 +26,7 @@ public class PlayButton : MonoBehaviour {
 		// the global flag is false.
 		if(PlayerPrefs.GetInt("RemoveAds")!=77 && !GlobalVariables.startInterstitialShown){
 			ZenvirixCMS.Instance.ShowStartInterstitial(2);
+			GlobalVariables.startInterstitialShown = true;
 		}
 		canQuit = false;
 		SoundManager.Instance.Play_MenuMusic();

@@ -234,8 +234,8 @@ public class SoundManager : MonoBehaviour {
                 if (level != 1 && level != 0)
                     Play_MenuMusic();
 
-        musicOn = PlayerPrefs.GetInt("MusicOn");
-        soundOn = PlayerPrefs.GetInt("SoundOn");
+        musicOn = PlayerPrefs.GetInt("MusicOn", 1);
+        soundOn = PlayerPrefs.GetInt("SoundOn", 1);
 
         // Scene 7 always ends with menu music stopped, even if it was just started above.
         if(level == 7)

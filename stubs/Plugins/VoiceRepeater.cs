@@ -24,8 +24,8 @@ public class VoiceRepeater : MonoBehaviour
 	string device;
 	AudioClip micClip;
 	int lastPosition;
-	float silence;
 	List<float> recorded = new List<float>();
+	int talked;                         // samples recorded up to the end of the last loud frame
 
 	// The caller registers again on every retry, so each listener is kept only once.
 	public void RegisterStartListen(Action action) { startListen -= action; startListen += action; }
@@ -39,7 +39,7 @@ public class VoiceRepeater : MonoBehaviour
 		if (state != State.Off) Microphone.End(this.device);
 		this.device = device;
 		micClip = Microphone.Start(device, true, 2, frequency);
-		lastPosition = 0;
+		lastPosition = Microphone.GetPosition(device) % micClip.samples;
 		StartListen();
 	}
 
@@ -52,25 +52,10 @@ public class VoiceRepeater : MonoBehaviour
 
 	float[] ReadNewSamples()
 	{
-		int position = Microphone.GetPosition(device);
-		int total = micClip.samples;
-		int count = (position - lastPosition + total) % total;
+		int position = Microphone.GetPosition(device) % micClip.samples;
+		int count = (position - lastPosition + micClip.samples) % micClip.samples;
 		float[] samples = new float[count * micClip.channels];
-		if (count == 0) return samples;
-		if (lastPosition + count <= total)
-		{
-			micClip.GetData(samples, lastPosition);
-		}
-		else
-		{
-			// The looping buffer wrapped: read its end, then its start.
-			float[] tail = new float[(total - lastPosition) * micClip.channels];
-			float[] head = new float[position * micClip.channels];
-			micClip.GetData(tail, lastPosition);
-			if (head.Length > 0) micClip.GetData(head, 0);
-			tail.CopyTo(samples, 0);
-			head.CopyTo(samples, tail.Length);
-		}
+		if (count > 0) micClip.GetData(samples, lastPosition); // the read wraps round the looping clip
 		lastPosition = position;
 		return samples;
 	}
@@ -89,7 +74,7 @@ public class VoiceRepeater : MonoBehaviour
 		if (state == State.Listening && level > threshold)
 		{
 			state = State.Recording;
-			silence = 0;
+			Debug.Log("[voice] recording starts");
 			if (startTalking != null) startTalking();
 		}
 
@@ -98,15 +83,12 @@ public class VoiceRepeater : MonoBehaviour
 			recorded.AddRange(samples);
 			if (level > threshold)
 			{
-				silence = 0;
+				talked = recorded.Count;
 				if (talking != null) talking(level);
 			}
-			else
-			{
-				silence += Time.deltaTime;
-				if (talkingLevelMute != null) talkingLevelMute(level);
-			}
-			if (silence >= silenceTime || recorded.Count >= maxRecordTime * micClip.frequency * micClip.channels)
+			else if (talkingLevelMute != null) talkingLevelMute(level);
+			int perSecond = micClip.frequency * micClip.channels;
+			if (recorded.Count - talked >= silenceTime * perSecond || recorded.Count >= maxRecordTime * perSecond)
 			{
 				PlayRecording();
 			}
@@ -117,12 +99,13 @@ public class VoiceRepeater : MonoBehaviour
 		}
 	}
 
+	/// <summary>Plays what was said, without the silence that ended it.</summary>
 	void PlayRecording()
 	{
 		state = State.Playing;
 		if (endTalking != null) endTalking();
-		AudioClip clip = AudioClip.Create("VoiceRepeat", recorded.Count / micClip.channels, micClip.channels, micClip.frequency, false);
-		clip.SetData(recorded.ToArray(), 0);
+		AudioClip clip = AudioClip.Create("VoiceRepeat", talked / micClip.channels, micClip.channels, micClip.frequency, false);
+		clip.SetData(recorded.GetRange(0, talked).ToArray(), 0);
 		recorded.Clear();
 		AudioSource source = GetComponent<AudioSource>();
 		source.Stop();

@@ -15,6 +15,13 @@ namespace UnityEngine
             events.Add((time, method, arg));
             return this;
         }
+
+        /// <summary>An animated position: at time the clip puts the object at path under the animated one ("" for itself) at localPosition.</summary>
+        public AnimationClipInfo AddMove(float time, string path, Vector3 localPosition)
+        {
+            events.Add((time, null, (path, localPosition)));
+            return this;
+        }
     }
 
     public abstract class ClipPlayer : Behaviour, ITicking
@@ -48,7 +55,8 @@ namespace UnityEngine
             while (fired < clip.events.Count && clip.events[fired].time <= stateTime && state == current)
             {
                 var e = clip.events[fired++];
-                if (e.arg == null) gameObject.SendMessage(e.method); else gameObject.SendMessage(e.method, e.arg);
+                if (e.method == null) { var (path, p) = ((string, Vector3))e.arg; (path == "" ? transform : transform.Find(path)).localPosition = p; }
+                else if (e.arg == null) gameObject.SendMessage(e.method); else gameObject.SendMessage(e.method, e.arg);
             }
             if (state == current && stateTime >= clip.length && clip.next != null) Enter(clip.next);
         }

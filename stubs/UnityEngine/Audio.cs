@@ -20,16 +20,19 @@ namespace UnityEngine
         }
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream) { return Create(name, lengthSamples, channels, frequency, stream); }
 
-        public bool GetData(float[] buffer, int offsetSamples)
+        /// <summary>Reads from the offset on; the read wraps round to the clip's start.</summary>
+        public bool GetData(float[] buffer, int offsetSamples) { return Copy(buffer, offsetSamples, false); }
+        public bool SetData(float[] buffer, int offsetSamples) { return Copy(buffer, offsetSamples, true); }
+
+        bool Copy(float[] buffer, int offsetSamples, bool write)
         {
             if (data.Length == 0) return false;
-            for (int i = 0; i < buffer.Length; i++) buffer[i] = data[(((offsetSamples * channels + i) % data.Length) + data.Length) % data.Length];
-            return true;
-        }
-        public bool SetData(float[] buffer, int offsetSamples)
-        {
-            if (data.Length == 0) return false;
-            for (int i = 0; i < buffer.Length; i++) data[(((offsetSamples * channels + i) % data.Length) + data.Length) % data.Length] = buffer[i];
+            int at = ((offsetSamples * channels) % data.Length + data.Length) % data.Length;
+            for (int done = 0, n; done < buffer.Length; done += n, at = 0)
+            {
+                n = Math.Min(buffer.Length - done, data.Length - at);
+                if (write) Array.Copy(buffer, done, data, at, n); else Array.Copy(data, at, buffer, done, n);
+            }
             return true;
         }
         internal float Peak() { return data.Length == 0 ? 0 : data.Max(Math.Abs); }
@@ -65,11 +68,11 @@ namespace UnityEngine
                 + (mute || volume == 0 ? ", muted" : "") + (pitch != 1 ? ", pitch " + pitch.ToString("0.0") : "") + ")");
         }
 
-        /// <summary>The samples being played now, at the source's volume; silence when stopped or muted.</summary>
+        /// <summary>The samples being played now, at the source's volume (mute only keeps them from the speaker); silence when stopped.</summary>
         public void GetOutputData(float[] samples, int channel)
         {
             Array.Clear(samples, 0, samples.Length);
-            if (!isPlaying || mute) return;
+            if (!isPlaying) return;
             int position = (int)(time * clip.frequency);
             for (int i = 0; i < samples.Length; i++)
             {
@@ -81,44 +84,50 @@ namespace UnityEngine
 
     public static class Microphone
     {
-        class Recording { public AudioClip clip; public bool loop; public int position; public double cursor; }
+        // One device: every recording hears the same sound at the same time. The device counts the
+        // samples it has recorded since it was opened; a looping clip is a ring over that count
+        // (sample k at k modulo its length), a one-shot clip holds the samples from its Start on.
+        // GetPosition is that count, so it points into every looping clip (reads wrap).
+        class Recording { public AudioClip clip; public bool loop; public long first; }
         static List<Recording> recordings = new List<Recording>();
         static float[] source;
-        static int sourceRate;
+        static int sourceRate, rate;
+        static long count, heard;
 
         public static string[] devices { get { return new[] { "Built-in Microphone" }; } }
 
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
             if (source == null) Load();
-            var r = new Recording { clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false), loop = loop };
+            bool opening = recordings.Count == 0;
+            if (opening) { count = 0; rate = frequency; }
+            var r = new Recording { clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false), loop = loop, first = count };
             recordings.Add(r);
-            Feed(r, 1);
+            if (opening) Record(1); // the first sample arrives at once: GetPosition is above 0 after Start
             return r.clip;
         }
         public static void End(string deviceName) { recordings.Clear(); }
         public static bool IsRecording(string deviceName) { return recordings.Count > 0; }
-        public static int GetPosition(string deviceName) { return recordings.Count == 0 ? 0 : recordings[recordings.Count - 1].position; }
+        public static int GetPosition(string deviceName) { return recordings.Count == 0 ? 0 : (int)count; }
 
         internal static void Tick()
         {
-            foreach (Recording r in recordings.ToArray()) Feed(r, (int)Math.Round(Player.frameTime * r.clip.frequency));
+            if (recordings.Count > 0) Record((int)Math.Round(Player.frameTime * rate));
         }
 
-        static void Feed(Recording r, int count)
+        /// <summary>The WAV goes on while the microphone records, from where it was; silence after its end.</summary>
+        static void Record(int samples)
         {
-            double step = sourceRate / (double)r.clip.frequency;
-            for (int i = 0; i < count; i++)
-            {
-                if (r.position >= r.clip.samples)
+            foreach (Recording r in recordings.ToArray())
+                for (int i = 0; i < samples; i++)
                 {
-                    if (!r.loop) { recordings.Remove(r); return; }
-                    r.position = 0;
+                    long at = r.loop ? (count + i) % r.clip.samples : count + i - r.first;
+                    if (at >= r.clip.samples) { recordings.Remove(r); break; }
+                    long s = (heard + i) * sourceRate / rate;
+                    r.clip.data[at] = s < source.Length ? source[s] : 0f;
                 }
-                int s = (int)r.cursor;
-                r.clip.data[r.position++] = s < source.Length ? source[s] : 0f;
-                r.cursor += step;
-            }
+            count += samples;
+            heard += samples;
         }
 
         /// <summary>Reads the host's WAV file (PCM 16-bit, channels mixed down); without one the microphone hears silence.</summary>
@@ -145,7 +154,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Reset() { recordings.Clear(); source = null; }
+        internal static void Reset() { recordings.Clear(); source = null; heard = 0; }
     }
 
     public struct WebCamDevice

@@ -70,6 +70,7 @@ namespace UnityEngine
         static object Copy(object value, Dictionary<object, object> map)
         {
             if (value is Object o) return map.TryGetValue(o, out object mapped) ? mapped : o;
+            if (value is Events.UnityEvent e) return e.CopyFor(t => map.TryGetValue(t, out object mapped) ? mapped : t);
             if (value is Array a)
             {
                 Array copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);

@@ -15,6 +15,18 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+
+        /// <summary>The copy Instantiate makes: a listener on an object of the copied hierarchy calls its copy, as the engine remaps persistent calls.</summary>
+        internal UnityEvent CopyFor(Func<object, object> map)
+        {
+            UnityEvent copy = (UnityEvent)Activator.CreateInstance(GetType());
+            foreach (UnityAction a in listeners)
+            {
+                object target = a.Target == null ? null : map(a.Target);
+                copy.listeners.Add(target == a.Target ? a : (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, a.Method));
+            }
+            return copy;
+        }
     }
 }
 
