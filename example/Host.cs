@@ -132,6 +132,8 @@ namespace Example
                 if (image != null && image.enabled && image.sprite != null) line.Append(" sprite " + image.sprite.name);
                 if (image != null && image.fillAmount < 1) line.Append(" fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
                 if (sr != null && sr.enabled && sr.sprite != null) line.Append(" sprite " + sr.sprite.name);
+                if (sr != null || g.GetComponent<Collider2D>() != null)
+                    line.Append(" at " + g.transform.position.x.ToString("0.00", CultureInfo.InvariantCulture) + " " + g.transform.position.y.ToString("0.00", CultureInfo.InvariantCulture));
                 if (anim != null && anim.enabled && anim.state != "") line.Append(" anim " + anim.state);
                 if (button != null && (!button.enabled || !button.interactable)) line.Append(" (button off)");
                 sb.Append(line).Append('\n');

@@ -69,7 +69,7 @@ namespace Example
             Persistent();
             // The main camera looks at the characters: it starts on the mission side (x 0) and PlayMission moves it to x 200.
             Camera camera = Build.MainCamera();
-            camera.gameObject.AddComponent<PinchToZoom>();
+            camera.gameObject.AddComponent<PinchToZoom>().orthoZoomSpeed = 0.002f;
             // ClothesManager wakes first: its Awake gathers the (still active) items before the holders lay out and hide.
             LevelScene s = new LevelScene { cm = Build.Obj<ClothesManager>("ClothesManager") };
             s.cm.characterCamera = camera.gameObject;
@@ -150,7 +150,7 @@ namespace Example
             s.cm.itemSize = 100;
 
             Image frame = Build.Img("ProgressBar", panel.transform, "progressBarFrame");
-            frame.gameObject.AddComponent<Animator>().AddClip("ProgressBarFull", 1f, "ProgressBarIdle");
+            frame.gameObject.AddComponent<Animator>().AddClip("ProgressBarFull", 1f);
             s.cm.progressBar = Build.Img("ProgressBarFill", frame.transform, "progressBarFill");
 
             BackToPreviousCategory back = LevelButton("BackButton", panel.transform, false).gameObject.AddComponent<BackToPreviousCategory>();

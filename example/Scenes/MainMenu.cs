@@ -76,6 +76,7 @@ namespace Example
             MenuButton("ButtonSettings", main.transform, () => menu.ShowPopUpMenu(settings), () => menu.settingsNativeAd.LoadAdWithDelay(0.5f));
             MenuButton("ButtonMoreGames", main.transform, () => menu.ShowPopUpMenu(offerWall));
             MenuButton("ButtonRate", main.transform, () => menu.ShowPopUpMenu(rate));
+            MenuButton("ButtonMiniGames", main.transform, canvasObject.AddComponent<RunMiniGames>().GoToMiniGameSelectScene);
 
             play.menuManager = canvasObject;
             play.dailyRewardPopup = daily;

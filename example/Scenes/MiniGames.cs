@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -80,8 +81,8 @@ namespace Example
             m.size = 20;
             m.menuManager = menu.gameObject;
             m.cardBacks = Build.Arts("cardBack", 3);
-            m.listOfAllSprites = new System.Collections.Generic.List<Sprite>(Build.Arts("cardImage", 12));
-            m.selectedSprites = new System.Collections.Generic.List<Sprite>();
+            m.listOfAllSprites = new List<Sprite>(Build.Arts("cardImage", 12));
+            m.selectedSprites = new List<Sprite>();
             Transform cards = Build.Obj("Cards").transform;
             m.cards = new CardScript[20];
             for (int i = 0; i < 20; i++)
