@@ -105,11 +105,11 @@ namespace Example
         /// <summary>Two fingers that move apart (or together, with a negative distance) over ten frames.</summary>
         static void Pinch(float distance)
         {
-            Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f), step = new Vector2(distance / 20f, 0);
+            Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f), start = new Vector2(Mathf.Max(200, -distance / 2f), 0), step = new Vector2(distance / 20f, 0);
             for (int i = 1; i <= 10; i++)
             {
-                Input.SetTouches(new Touch { position = centre - step * i, deltaPosition = step * -1, phase = TouchPhase.Moved },
-                    new Touch { position = centre + step * i, deltaPosition = step, phase = TouchPhase.Moved, fingerId = 1 });
+                Input.SetTouches(new Touch { position = centre - start - step * i, deltaPosition = step * -1, phase = TouchPhase.Moved },
+                    new Touch { position = centre + start + step * i, deltaPosition = step, phase = TouchPhase.Moved, fingerId = 1 });
                 Player.Frame();
             }
             Input.SetTouches();

@@ -707,10 +707,6 @@ public class CharacterLoadManager : MonoBehaviour
             // because a clear and its reward flow are then pending.
             if (!currentLevel.gameObject.transform.parent.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("LevelUp") && GlobalVariables.petsDressedInCharacterSelect != 6)
             {
-                if (PlayerPrefs.GetInt("RemoveAds") != 77)
-                {
-                    ZenvirixCMS.Instance.ShowInterstitial(6);
-                }
                 GameObject.Find("BackButton").GetComponent<RetryButton>().BackToHome();
             }
         }

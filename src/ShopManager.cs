@@ -389,6 +389,7 @@ public class ShopManager : MonoBehaviour {
 				ZenvirixCMS.Instance.FlurryEvent("SpecialOfferBought","SpecialOffer","1");
 			}
 			GlobalVariables.SpecialOfferOwned = true;
+			menuManager.GetComponent<MenuManager>().ShowPopUpMenu(specialOfferBoughtPopup);
 			SoundManager.Instance.Play_ItemsUnlocked();
 		}
 	}

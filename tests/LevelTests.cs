@@ -244,6 +244,15 @@ namespace Tests
             Assert.True(Active("PopUpShop"));
             Assert.Equal("hat3", Art(Dressed.hat));
 
+            // when the native layer has no video: the video-unavailable popup, which the back key closes without pausing
+            Game.Run("key Escape");
+            Player.SendNative("ZenvirixCMS", "VideoRewardStatus", "NotReady#5");
+            Game.Run("wait 0.1");
+            Assert.True(Active("VideoUnavailable"));
+            Game.Run("key Escape");
+            Assert.False(Active("VideoUnavailable"));
+            Assert.False(Active("PausePopup"));
+
             StartLevel(35, data: data);
             Assert.Equal(0, Item("hat3").itemLockType);
             Assert.Equal(1, Item("hat2").itemLockType);
@@ -410,6 +419,23 @@ namespace Tests
             Assert.Equal("CharacterSelect", Application.loadedLevelName);
             Character select = Game.Find("SelectCharacter0").GetComponent<Character>();
             Assert.Equal(new[] { "tShirt5", "pants0", "shoes0", "jewels0" }, new[] { select.shirt, select.pants, select.shoes, select.jewel }.Select(Art));
+        }
+
+        [Fact]
+        public void APartOfTheMissionCanBeFinishedAndSavedForItsFill()
+        {
+            StartLevel(35);
+            Wear("tShirt5", "hat0");
+            Game.Run("click VacumButton", "click VacumButton");
+            Assert.True(Active("FinishButton"));
+            Game.Run("click FinishButton");
+            Assert.True(Active("LevelFinishPanel"));
+            Game.Run("click BackFromFinishButton");
+            Assert.True(Active("DressUpPanel"));
+            Game.Run("wait 1", "click FinishButton", "click SaveButton");
+            Assert.Equal(0.25f, PlayerPrefs.GetFloat("CurrentLevelProgress"), 2);
+            Assert.Equal(0, PlayerPrefs.GetInt("CurrentLevel"));
+            Assert.StartsWith("1-hat0,0-none,0-none,3-tShirt5,", PlayerPrefs.GetString("Character0"));
         }
 
         [Fact]

@@ -76,14 +76,25 @@ namespace Tests
             Send("VideoRewardStatus", "NotReady#5", "ZenvirixCMS");
             Assert.NotNull(Game.Find("VideoUnavailable"));
 
-            Game.Run("click CloseVideoUnavailable", "click PauseButton", "click HomeButton", "click YesButton", "wait 3");
+            Game.Run("click CloseVideoUnavailable");
+            Game.Find("Canvas").GetComponent<TakeScreenShotAndSave>().TakeShot();
+            Game.Run("wait 0.1");
+            Assert.Null(Game.Find("ZenvirixBanner/Banner"));
+            Game.Run("wait 0.5");
+            Assert.NotNull(Game.Find("CameraScreenShotPopup"));
+            Assert.NotNull(Game.Find("ZenvirixBanner/Banner"));
+
+            Game.Run("click ClosePictureButton", "click PauseButton", "click HomeButton", "click YesButton", "wait 3");
             Assert.Equal("CharacterSelect", Application.loadedLevelName);
-            Assert.Equal(new[] { "[android] ShowStartInterstitial(2)", "[android] ShowExitInterstitial(3)", "[android] ShowInterstitial(6)" }, Interstitials());
+            Game.Run("key Escape", "wait 1");
+            Assert.Equal("MainScene", Application.loadedLevelName);
+            Assert.Equal(new[] { "[android] ShowStartInterstitial(2)", "[android] ShowExitInterstitial(3)", "[android] ShowInterstitial(6)", "[android] ShowInterstitial(6)" },
+                Interstitials());
             Assert.Empty(Game.Errors());
         }
 
         [Fact]
-        public void BannerStatusSwitchesBetweenTheNativeAndTheInHouseBannerAndResetsTheLevelLayout()
+        public void BannerMessagesSwitchBetweenTheNativeAndTheInHouseBannerAndMoveTheLevelLayout()
         {
             Menu();
             Send("BannerStatus", "Ready", "ZenvirixCMS");
@@ -95,7 +106,10 @@ namespace Tests
 
             Level();
             RectTransform bar = (RectTransform)ClothesManager.instance.progressBar.transform.parent;
-            bar.anchoredPosition = new Vector2(0, -500);
+            Send("SetCMSBannerHeight", "150", "ZenvirixCMS");
+            Send("HideZenvirixBaner", "", "ZenvirixCMS");
+            Assert.Null(Game.Find("ZenvirixBanner/Banner"));
+            Assert.NotEqual(-200, bar.anchoredPosition.y);
             Send("BannerStatus", "NotReady", "ZenvirixCMS");
             Assert.Equal(new Vector2(0, -200), bar.anchoredPosition);
             Assert.Equal(new Vector2(-100, -200), ClothesManager.instance.pauseButton.GetComponent<RectTransform>().anchoredPosition);
@@ -177,7 +191,7 @@ namespace Tests
             Game.Run("key Escape");
             Assert.Null(Game.Find("PopUpAllItemsBought"));
             Assert.NotNull(Game.Find("PopUpShop"));
-            Game.Run("click PopUpShop/ButtonClose", "click hat4");
+            Game.Run("click PopUpShop/ButtonClose", "click HatCategory", "click hat4");
             Assert.Equal("hat4", ClothesManager.instance.selectedCharacter.GetComponent<Character>().hat.GetComponent<Image>().sprite.name);
             Assert.Empty(Game.Errors());
         }

@@ -232,13 +232,9 @@ namespace Example
                 for (int i = 0; i < count; i++)
                 {
                     Sprite sprite = catalogue[pairs ? 2 * i : i];
-                    // Of each category: two free, one for level 2 (level 3 for make-up), one video, one in-app, the last
-                    // free (a reward item where it is one); the first make-up item of a pair category is the default look.
-                    int lockType = count == 4 ? new[] { 0, 0, 2, 3 }[i] : new[] { 0, 0, 1, 2, 3, 0 }[i];
-                    if (type == 21 && i == 3) lockType = 1;
-                    CategoryItem item = LevelItem(h.transform, sprite, pairs ? catalogue[2 * i + 1] : null, type, lockType,
-                        lockType == 1 ? (pairs || type == 21 ? 3 : 2) : lockType == 2 ? videoIndex++ : 0);
-                    s.items[sprite.name] = item;
+                    int lockType = LevelLockType(type, i, count);
+                    int lockIndex = lockType == 1 ? (count == 4 ? 3 : 2) : lockType == 2 ? videoIndex++ : 0;
+                    s.items[sprite.name] = LevelItem(h.transform, sprite, pairs ? catalogue[2 * i + 1] : null, type, lockType, lockIndex);
                 }
             }
             cm.defaultEyebrows = s.items["eyebrows0"];
@@ -247,7 +243,7 @@ namespace Example
             cm.dailyRewardItems = System.Array.ConvertAll(levelDailyRewards, n => s.items[n]);
             cm.miniGameRewardItems = System.Array.ConvertAll(levelMiniGameRewards, n => s.items[n]);
 
-            // The sub-menus come after the item holders only in name; the scroll rect's children are the holders themselves.
+            // The sub-menus of body 1, body 2 and make-up, then the buttons of the root.
             CategoryHolder SubMenu(string name, string tag, string[] opens)
             {
                 CategoryHolder sub = Holder(name, false, false);
@@ -266,6 +262,18 @@ namespace Example
                 CategoryItem category = LevelCategory(s, button, root.transform, i == 10 ? "MakeUp" : "DressUp", forward);
                 if (i < 10) cm.categoriesGameobjects[i] = category.gameObject;
             }
+        }
+
+        /// <summary>
+        /// The lock of an item. Of the six of a clothing category: two free, one for level 2, one video (its own entry of
+        /// lockTypeVideo), one in-app (lockTypeInapp[0]), the last free (a reward item where it is one). Of the four of a
+        /// make-up category: the first (the default look of brows, lashes and eyes) and the second free, one video, one
+        /// in-app (for blush one for level 3).
+        /// </summary>
+        static int LevelLockType(int type, int i, int count)
+        {
+            if (count == 4) return type == 21 && i == 3 ? 1 : new[] { 0, 0, 2, 3 }[i];
+            return new[] { 0, 0, 1, 2, 3, 0 }[i];
         }
 
         /// <summary>The catalogue's sprites (Build.Art gives the same sprite per name as GlobalVariables holds, which wakes after this).</summary>
@@ -394,7 +402,7 @@ namespace Example
             foreach (BoxCollider2D collider in c.transform.GetChild(0).Find("Colliders").GetComponentsInChildren<BoxCollider2D>())
             {
                 collider.transform.localPosition = levelColliderPlaces[collider.name];
-                collider.size = levelColliderPlaces[collider.name].y > 350 && collider.GetComponent<ClothScript>() == null ? new Vector2(200, 80) : new Vector2(300, 120);
+                collider.size = collider.GetComponent<ClothScript>() == null ? new Vector2(200, 80) : new Vector2(300, 120);
                 collider.isTrigger = true;
                 collider.enabled = false;
             }
@@ -445,24 +453,70 @@ namespace Example
         }
 
         /// <summary>
-        /// The place of issue 6 (screenshot and camera shot): the two buttons of the finish panel that lead to them, the
-        /// take-screenshot panel, the camera-shot panel and the screenshot popup, with the buttons ClothesManager and the
-        /// hints point at. Their scripts (GoToTakeScreenShot, TakeScreenShotAndSave, GoToCameraShotPanel, CameraRender,
-        /// GoToDressUpFromScreenShot, CloseSavePicture, ...) and "PictureSaved" go on these objects.
+        /// Screenshot and camera shot, from the two buttons of the finish panel (GoToTakeScreenShot, GoToCameraShotPanel).
+        /// One TakeScreenShotAndSave on the Canvas (always active, so the native permission reply reaches it) takes the shot
+        /// of either panel, hiding their buttons, and shows it in "CameraScreenShotPopup": save (copy to the gallery folder,
+        /// then "PictureSaved"), delete, close. The camera panel has the webcam image (CameraRender, behind the buttons) and
+        /// the camera switch. Both back buttons (GoToDressUpFromScreenShot, also on Escape) return to the finish panel,
+        /// the camera one stopping the webcam. The characters are dragged through the main camera (CharacterDrag).
         /// </summary>
         static LevelShots LevelShotPanels(LevelScene s)
         {
             LevelShots shots = new LevelShots();
-            shots.screenShotButton = LevelButton("GoToScreenShotButton", s.finishPanel.transform).gameObject;
-            shots.cameraShotButton = LevelButton("GoToCameraShotButton", s.finishPanel.transform).gameObject;
+            TakeScreenShotAndSave shot = s.canvas.gameObject.AddComponent<TakeScreenShotAndSave>();
+            shot.directoryName = "DressUp";
+            shot.menuManager = s.menu;
+
             shots.screenShotPanel = Build.Popup("TakeScreenShotPanel", s.canvas);
-            shots.takeScreenShotButton = LevelButton("TakeScreenShotButton", shots.screenShotPanel.transform).gameObject;
+            shots.takeScreenShotButton = LevelButton("TakeScreenShotButton", shots.screenShotPanel.transform, true, shot.TakeShot).gameObject;
             shots.screenShotBackButton = s.cm.screenShotBackButton = LevelButton("ScreenShotBackButton", shots.screenShotPanel.transform).gameObject;
+
             shots.cameraShotPanel = Build.Popup("CameraShotPanel", s.canvas);
-            shots.takeCameraShotButton = LevelButton("TakeCameraShotButton", shots.cameraShotPanel.transform).gameObject;
-            shots.switchCameraButton = s.cm.switchCameraButton = LevelButton("SwitchCameraButton", shots.cameraShotPanel.transform).gameObject;
+            CameraRender render = Build.Obj<RawImage>("WebCamImage", shots.cameraShotPanel.transform).gameObject.AddComponent<CameraRender>();
+            render.shotImage = render.GetComponent<RawImage>();
+            shots.takeCameraShotButton = LevelButton("TakeCameraShotButton", shots.cameraShotPanel.transform, true, shot.TakeShot).gameObject;
+            shots.switchCameraButton = s.cm.switchCameraButton = render.switchCameraButton =
+                LevelButton("SwitchCameraButton", shots.cameraShotPanel.transform, true, render.SwitchCamera).gameObject;
             shots.cameraShotBackButton = s.cm.cameraShotBackButton = LevelButton("BackToDressing", shots.cameraShotPanel.transform).gameObject;
-            shots.screenShotPopup = Build.Popup("CameraScreenShotPopup", s.canvas);
+            shot.buttons = new[] { shots.takeScreenShotButton, shots.screenShotBackButton, shots.takeCameraShotButton, shots.switchCameraButton, shots.cameraShotBackButton };
+
+            GoToTakeScreenShot toScreenShot = LevelButton("GoToScreenShotButton", s.finishPanel.transform).gameObject.AddComponent<GoToTakeScreenShot>();
+            toScreenShot.menuManager = s.menu;
+            toScreenShot.menu = shots.screenShotPanel;
+            toScreenShot.levelFinishedPanel = s.finishPanel;
+            toScreenShot.categoryItemSelectPanel = s.dressUpPanel;
+            toScreenShot.GetComponent<Button>().onClick.AddListener(toScreenShot.GoToTakeScreenShotClick);
+            shots.screenShotButton = toScreenShot.gameObject;
+            GoToCameraShotPanel toCamera = LevelButton("GoToCameraShotButton", s.finishPanel.transform).gameObject.AddComponent<GoToCameraShotPanel>();
+            toCamera.menuManager = s.menu;
+            toCamera.menu = shots.cameraShotPanel;
+            toCamera.cameraRender = render;
+            toCamera.GetComponent<Button>().onClick.AddListener(toCamera.GoToCameraShotClick);
+            shots.cameraShotButton = toCamera.gameObject;
+            foreach (GameObject back in new[] { shots.screenShotBackButton, shots.cameraShotBackButton })
+            {
+                GoToDressUpFromScreenShot toDressUp = back.AddComponent<GoToDressUpFromScreenShot>();
+                toDressUp.menuManager = s.menu;
+                toDressUp.menu = s.finishPanel;
+                toDressUp.cameraRender = back == shots.cameraShotBackButton ? render : null;
+                back.GetComponent<Button>().onClick.AddListener(toDressUp.GoToDressupClick);
+                back.AddComponent<BackToDressupEscape>();
+            }
+
+            // PictureSaved updates after the popup: CloseSavePicture still sees it open on the Escape that closes it.
+            GameObject popup = shots.screenShotPopup = shot.CameraScreenshotPopUp = Build.Popup("CameraScreenShotPopup", s.canvas);
+            popup.AddComponent<CloseSavePicture>();
+            shot.screenShotImage = Build.Img("ScreenShotImage", popup.transform);
+            GameObject saved = Build.Popup("PictureSaved", s.canvas);
+            saved.AddComponent<ClosePictureSavedVideoUnavailable>();
+            Build.Txt("PictureSavedText", saved.transform, "Picture saved");
+            LevelButton("ClosePictureSaved", saved.transform, true, () => s.menu.ClosePopUpMenu(saved));
+            LevelButton("SavePictureButton", popup.transform, true, shot.SaveScreenShot, () => s.menu.ShowPopUpMenu(saved));
+            LevelButton("DeletePictureButton", popup.transform, true, shot.DeleteScreenShot, () => s.menu.ClosePopUpMenu(popup));
+            LevelButton("ClosePictureButton", popup.transform, true, () => s.menu.ClosePopUpMenu(popup));
+
+            foreach (GameObject character in new[] { s.cm.character0, s.cm.character1, s.cm.character2, s.cm.character3, s.cm.character4, s.cm.character5 })
+                character.AddComponent<CharacterDrag>().dragControlCamera = s.cm.characterCamera;
             return shots;
         }
 

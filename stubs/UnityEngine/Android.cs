@@ -40,7 +40,7 @@ namespace UnityEngine
                     foreach (string status in new[] { "Started#", "Ended#", "Reward#" }) Player.SendNative("ZenvirixCMS", "VideoRewardStatus", status + id);
                     break;
                 case "returnGalleryFolder":
-                    return Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Gallery")).FullName;
+                    return Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Gallery")).FullName + "/";
                 case "checkPermissionAndRun": Player.SendNativeToScript("TakeScreenShotAndSave", "CopyScreenShot", ""); break;
                 case "runOnUiThread": ((AndroidJavaRunnable)args[0])(); break;
                 case "CreateInstance": return new AndroidJavaObject(className);

@@ -165,12 +165,14 @@ namespace UnityEngine
 
     public class WebCamTexture : Texture
     {
-        public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Back Camera" }, new WebCamDevice { name = "Front Camera", isFrontFacing = true } }; } }
+        /// <summary>How many of the two cameras the device reports (a test sets 0 for a device without a camera).</summary>
+        public static int deviceCount = 2;
+        public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Back Camera" }, new WebCamDevice { name = "Front Camera", isFrontFacing = true } }.Take(deviceCount).ToArray(); } }
         public string deviceName = "";
         public bool isPlaying { get; private set; }
         public WebCamTexture() { width = 640; height = 480; }
         public WebCamTexture(string deviceName) : this() { this.deviceName = deviceName; }
-        public void Play() { isPlaying = true; Debug.Log("[camera] " + (deviceName == "" ? devices[0].name : deviceName) + " plays"); }
-        public void Stop() { isPlaying = false; Debug.Log("[camera] " + (deviceName == "" ? devices[0].name : deviceName) + " stops"); }
+        public void Play() { isPlaying = true; Debug.Log("[camera] " + (deviceName == "" && deviceCount > 0 ? devices[0].name : deviceName) + " plays"); }
+        public void Stop() { isPlaying = false; Debug.Log("[camera] " + (deviceName == "" && deviceCount > 0 ? devices[0].name : deviceName) + " stops"); }
     }
 }

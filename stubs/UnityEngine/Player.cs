@@ -424,7 +424,7 @@ namespace UnityEngine
                 Vector3 p = Vector3.Lerp(from, to, i / (float)steps);
                 data.delta = (Vector2)(p - (Vector3)data.position);
                 data.position = p;
-                Input.mousePosition = p;
+                Input.mousePosition = new Vector3(p.x, p.y, 0);
                 Handlers<EventSystems.IDragHandler>(g, h => h.OnDrag(data));
                 Frame();
             }

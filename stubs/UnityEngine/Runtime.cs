@@ -48,7 +48,7 @@ namespace UnityEngine
 
         /// <summary>The host presses a key for the next frame.</summary>
         public static void PressKey(KeyCode key) { down.Add(key); held.Add(key); }
-        public static void Press(Vector3 screen) { mousePosition = screen; mouseDown = true; mouseHeld = true; }
+        public static void Press(Vector3 screen) { mousePosition = new Vector3(screen.x, screen.y, 0); mouseDown = true; mouseHeld = true; }
         public static void Release() { mouseHeld = false; mouseUp = true; }
         public static void SetTouches(params Touch[] list) { touchList = list; }
         internal static void EndFrame() { down.Clear(); held.Clear(); mouseDown = false; mouseUp = false; }
