@@ -135,7 +135,7 @@ namespace Example
                 if (sr != null || g.GetComponent<Collider2D>() != null)
                     line.Append(" at " + g.transform.position.x.ToString("0.00", CultureInfo.InvariantCulture) + " " + g.transform.position.y.ToString("0.00", CultureInfo.InvariantCulture));
                 if (anim != null && anim.enabled && anim.state != "") line.Append(" anim " + anim.state);
-                if (button != null && (!button.enabled || !button.interactable)) line.Append(" (button off)");
+                if (button != null && (!button.enabled || !button.IsInteractable())) line.Append(" (button off)");
                 sb.Append(line).Append('\n');
             }
             return sb.ToString();

@@ -398,7 +398,7 @@ namespace UnityEngine
         public static bool Click(GameObject g)
         {
             UI.Button button = g == null ? null : g.GetComponent<UI.Button>();
-            if (button == null || !button.isActiveAndEnabled || !button.interactable)
+            if (button == null || !button.isActiveAndEnabled || !button.IsInteractable())
             {
                 Debug.Log("[input] " + (g == null ? "no such object" : g.name + " is not a clickable button"));
                 return false;

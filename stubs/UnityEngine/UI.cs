@@ -59,7 +59,17 @@ namespace UnityEngine.UI
 
     public class Text : Graphic { public string text = ""; public int fontSize = 14; }
 
-    public class Selectable : Behaviour { public bool interactable = true; }
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+        /// <summary>Interactable, and no CanvasGroup above it turns interaction off.</summary>
+        public bool IsInteractable()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+                foreach (CanvasGroup g in t.GetComponents<CanvasGroup>()) if (!g.interactable || !g.blocksRaycasts) return false;
+            return interactable;
+        }
+    }
 
     public class Button : Selectable
     {
