@@ -270,10 +270,11 @@ namespace Example
         /// make-up category: the first (the default look of brows, lashes and eyes) and the second free, one video, one
         /// in-app (for blush one for level 3).
         /// </summary>
+        // ShopManager's unlock-all leaves lipstick (22) and mascara (25) out, so they have no in-app item.
         static int LevelLockType(int type, int i, int count)
         {
-            if (count == 4) return type == 21 && i == 3 ? 1 : new[] { 0, 0, 2, 3 }[i];
-            return new[] { 0, 0, 1, 2, 3, 0 }[i];
+            if (count == 4) return type == 21 && i == 3 ? 1 : type == 25 && i == 3 ? 0 : new[] { 0, 0, 2, 3 }[i];
+            return type == 22 && i == 4 ? 0 : new[] { 0, 0, 1, 2, 3, 0 }[i];
         }
 
         /// <summary>The catalogue's sprites (Build.Art gives the same sprite per name as GlobalVariables holds, which wakes after this).</summary>
