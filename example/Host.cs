@@ -81,7 +81,9 @@ namespace Example
                     Pinch(F(1));
                     break;
                 case "key":
-                    Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+                    // Only the device's back key: the scripts' other keys are developer shortcuts (R removes ads unpaid).
+                    if (w.Length < 2 || w[1] != "Escape") return "only the back key: key Escape\n";
+                    Input.PressKey(KeyCode.Escape);
                     Player.Frame();
                     break;
                 case "wait":
@@ -92,7 +94,8 @@ namespace Example
                     Player.Frame();
                     break;
                 case "show":
-                    return Show(w.Length > 1 ? target : null);
+                    if (w.Length > 1 && target == null) return "no active object " + w[1] + "\n";
+                    return Show(target);
                 case "quit":
                     Player.quit = true;
                     break;
