@@ -58,7 +58,7 @@ namespace Tests
             byte[] png = File.ReadAllBytes(file);
             Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, png.Take(8));
             Assert.Equal(new byte[] { 0, 0, 4, 56, 0, 0, 7, 128 }, png.Skip(16).Take(8)); // IHDR: 1080 x 1920
-            Assert.Equal(1080, Shot.screenShotImage.sprite.texture.width);
+            Assert.Equal(1080, Shot.screenShotImage.sprite.rect.width);
             Assert.Equal(new Vector2(360, 640), Shot.screenShotImage.rectTransform.sizeDelta);
 
             Game.Run("click SavePictureButton", "wait 0.1");

@@ -28,7 +28,6 @@ namespace UnityEngine
     {
         public Dictionary<string, AnimationClipInfo> clips = new Dictionary<string, AnimationClipInfo>();
         public string state = "";
-        public float speed = 1f;
         [System.NonSerialized] float stateTime;
         [System.NonSerialized] int fired;
 
@@ -45,12 +44,10 @@ namespace UnityEngine
             stateTime = clips.TryGetValue(name, out AnimationClipInfo clip) ? clip.length * normalizedTime : 0f;
         }
 
-        public bool IsPlaying(string name) { return state == name && clips.TryGetValue(name, out AnimationClipInfo c) && stateTime < c.length; }
-
         void ITicking.Tick()
         {
             if (!clips.TryGetValue(state, out AnimationClipInfo clip)) return;
-            stateTime += Time.deltaTime * speed;
+            stateTime += Time.deltaTime;
             string current = state;
             while (fired < clip.events.Count && clip.events[fired].time <= stateTime && state == current)
             {
@@ -72,7 +69,6 @@ namespace UnityEngine
     {
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void Play(string stateName) { Enter(stateName); }
-        public void Play(string stateName, int layer) { Enter(stateName); }
         public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName, normalizedTime); }
         public void SetTrigger(string name) { Enter(name); }
         public void SetBool(string name, bool value) { bools[name] = value; }
@@ -83,8 +79,6 @@ namespace UnityEngine
     public class Animation : ClipPlayer
     {
         public string clip = "";
-        public bool Play() { return Play(clip); }
-        public bool Play(string name) { Enter(name); return true; }
-        public bool isPlaying { get { return IsPlaying(state); } }
+        public bool Play() { Enter(clip); return true; }
     }
 }

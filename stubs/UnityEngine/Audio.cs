@@ -42,7 +42,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool mute, loop, playOnAwake;
+        public bool mute, loop;
         [NonSerialized] bool playing;
         [NonSerialized] float startTime;
 
@@ -56,10 +56,7 @@ namespace UnityEngine
             startTime = Time.unscaledTime;
             Log(clip);
         }
-        public void PlayOneShot(AudioClip oneShot) { Log(oneShot); }
-        public void PlayOneShot(AudioClip oneShot, float scale) { Log(oneShot); }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
 
         void Log(AudioClip c)
         {
@@ -107,7 +104,6 @@ namespace UnityEngine
             return r.clip;
         }
         public static void End(string deviceName) { recordings.Clear(); }
-        public static bool IsRecording(string deviceName) { return recordings.Count > 0; }
         public static int GetPosition(string deviceName) { return recordings.Count == 0 ? 0 : (int)count; }
 
         internal static void Tick()
@@ -160,18 +156,16 @@ namespace UnityEngine
     public struct WebCamDevice
     {
         public string name { get; internal set; }
-        public bool isFrontFacing { get; internal set; }
     }
 
     public class WebCamTexture : Texture
     {
         /// <summary>How many of the two cameras the device reports (a test sets 0 for a device without a camera).</summary>
         public static int deviceCount = 2;
-        public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Back Camera" }, new WebCamDevice { name = "Front Camera", isFrontFacing = true } }.Take(deviceCount).ToArray(); } }
+        public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Back Camera" }, new WebCamDevice { name = "Front Camera" } }.Take(deviceCount).ToArray(); } }
         public string deviceName = "";
         public bool isPlaying { get; private set; }
         public WebCamTexture() { width = 640; height = 480; }
-        public WebCamTexture(string deviceName) : this() { this.deviceName = deviceName; }
         public void Play() { isPlaying = true; Debug.Log("[camera] " + (deviceName == "" && deviceCount > 0 ? devices[0].name : deviceName) + " plays"); }
         public void Stop() { isPlaying = false; Debug.Log("[camera] " + (deviceName == "" && deviceCount > 0 ? devices[0].name : deviceName) + " stops"); }
     }

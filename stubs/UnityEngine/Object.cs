@@ -21,16 +21,12 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Object other ? this == other : o == null && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
-        public int GetInstanceID() { return base.GetHashCode(); }
 
         public static void Destroy(Object obj) { Player.Destroy(obj, 0f); }
         public static void Destroy(Object obj, float delay) { Player.Destroy(obj, delay); }
-        public static void DestroyImmediate(Object obj) { Player.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj) { Player.KeepOnLoad(obj); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, null, null, parent); }
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation, null); }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
@@ -69,7 +65,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return selfActive; } }
         public bool activeInHierarchy { get { return !destroyed && selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -92,7 +87,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
         public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return Player.Subtree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
@@ -113,8 +107,6 @@ namespace UnityEngine
             }
             return Player.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Player.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
@@ -124,12 +116,8 @@ namespace UnityEngine
         {
             bool received = false;
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && !c.destroyed) received |= Player.Call(c, method, value, true);
+                if (c is MonoBehaviour && !c.destroyed) received |= Player.Call(c, method, value);
             if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
-        }
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (GameObject g in Player.Subtree(this)) g.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -142,12 +130,7 @@ namespace UnityEngine
         public Transform transform { get { return owner == null ? null : owner.transform; } }
         public override string name { get { return owner == null ? base.name : owner.name; } set { if (owner != null) owner.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public bool CompareTag(string t) { return owner.tag == t; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string method, object value = null) { owner.SendMessage(method, value); }
     }
@@ -163,7 +146,7 @@ namespace UnityEngine
             {
                 if (value == isEnabled) return;
                 isEnabled = value;
-                if (awake && owner.activeInHierarchy) Player.Call(this, value ? "OnEnable" : "OnDisable", null, false);
+                if (awake && owner.activeInHierarchy) Player.Call(this, value ? "OnEnable" : "OnDisable", null);
             }
         }
         public bool isActiveAndEnabled { get { return isEnabled && owner != null && owner.activeInHierarchy; } }
@@ -190,7 +173,6 @@ namespace UnityEngine
         public void InvokeRepeating(string method, float time, float repeatRate) { Player.AddInvoke(this, method, time, repeatRate); }
         public void CancelInvoke() { Player.invokes.RemoveAll(i => i.target == this); }
         public void CancelInvoke(string method) { Player.invokes.RemoveAll(i => i.target == this && i.method == method); }
-        public bool IsInvoking(string method) { return Player.invokes.Any(i => i.target == this && i.method == method); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Player.StartRoutine(this, routine); }
         public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
@@ -203,11 +185,6 @@ namespace UnityEngine
             if (c != null) c.name = method;
             return c;
         }
-        public void StopCoroutine(IEnumerator routine) { Player.routines.RemoveAll(c => c.host == this && c.stack.Contains(routine)); }
-        public void StopCoroutine(Coroutine routine) { Player.routines.Remove(routine); }
-        public void StopCoroutine(string method) { Player.routines.RemoveAll(c => c.host == this && c.name == method); }
-        public void StopAllCoroutines() { Player.routines.RemoveAll(c => c.host == this); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }

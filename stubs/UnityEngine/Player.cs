@@ -53,7 +53,7 @@ namespace UnityEngine
             PointerEvents();
             Triggers();
             foreach (Behaviour b in Behaviours())
-                if (b is MonoBehaviour && b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "Update", null, false);
+                if (b is MonoBehaviour && b.started && b.isActiveAndEnabled && !b.destroyed) Call(b, "Update", null);
             RunInvokes();
             RunRoutines(false);
             foreach (Behaviour b in Behaviours()) if (b is ITicking t && b.isActiveAndEnabled) t.Tick();
@@ -96,7 +96,7 @@ namespace UnityEngine
             else Debug.Log("[scene] " + buildList[index] + " has no builder yet");
             building = false;
             foreach (GameObject g in roots.Except(before).ToArray()) if (g.activeInHierarchy) ActiveChanged(g, true);
-            foreach (Behaviour b in Behaviours()) if (b is MonoBehaviour && !b.destroyed) Call(b, "OnLevelWasLoaded", index, false);
+            foreach (Behaviour b in Behaviours()) if (b is MonoBehaviour && !b.destroyed) Call(b, "OnLevelWasLoaded", index);
         }
 
         /// <summary>Takes an object out of the scene: a prefab asset, not found, updated or unloaded, that Instantiate copies.</summary>
@@ -132,8 +132,8 @@ namespace UnityEngine
         {
             if (!(c is Behaviour b) || b.awake) return;
             b.awake = true;
-            Call(b, "Awake", null, false);
-            if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable", null, false);
+            Call(b, "Awake", null);
+            if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable", null);
         }
 
         static IEnumerable<GameObject> ActiveSubtree(GameObject g)
@@ -151,10 +151,10 @@ namespace UnityEngine
                 foreach (Behaviour b in o.components.OfType<Behaviour>().ToList())
                 {
                     if (!g.activeInHierarchy && nowActive) return;
-                    if (nowActive) { if (!b.awake) Wake(b); else if (b.enabled) Call(b, "OnEnable", null, false); }
+                    if (nowActive) { if (!b.awake) Wake(b); else if (b.enabled) Call(b, "OnEnable", null); }
                     else
                     {
-                        if (b.awake && b.enabled) Call(b, "OnDisable", null, false);
+                        if (b.awake && b.enabled) Call(b, "OnDisable", null);
                         routines.RemoveAll(r => r.host == b);
                     }
                 }
@@ -173,11 +173,11 @@ namespace UnityEngine
                 List<GameObject> all = Subtree(g).ToList();
                 foreach (GameObject o in all)
                     foreach (Behaviour b in o.components.OfType<Behaviour>().ToList())
-                        if (b.awake && b.enabled && o.activeInHierarchy) Call(b, "OnDisable", null, false);
+                        if (b.awake && b.enabled && o.activeInHierarchy) Call(b, "OnDisable", null);
                 foreach (GameObject o in all)
                     foreach (Component c in o.components.ToList())
                     {
-                        if (c is Behaviour b && b.awake) Call(b, "OnDestroy", null, false);
+                        if (c is Behaviour b && b.awake) Call(b, "OnDestroy", null);
                         Forget(c);
                     }
                 foreach (GameObject o in all) o.destroyed = true;
@@ -188,8 +188,8 @@ namespace UnityEngine
             {
                 if (c is Behaviour b && b.awake)
                 {
-                    if (b.enabled && c.gameObject.activeInHierarchy) Call(b, "OnDisable", null, false);
-                    Call(b, "OnDestroy", null, false);
+                    if (b.enabled && c.gameObject.activeInHierarchy) Call(b, "OnDisable", null);
+                    Call(b, "OnDestroy", null);
                 }
                 Forget(c);
                 c.gameObject.components.Remove(c);
@@ -214,7 +214,7 @@ namespace UnityEngine
             return methods[(type, name)] = found;
         }
 
-        internal static bool Call(Component target, string name, object arg, bool anyType)
+        internal static bool Call(Component target, string name, object arg)
         {
             MethodInfo m = FindMethod(target.GetType(), name);
             if (m == null) return false;
@@ -260,7 +260,7 @@ namespace UnityEngine
                 if (b is MonoBehaviour && b.awake && !b.started && b.isActiveAndEnabled && !b.destroyed)
                 {
                     b.started = true;
-                    Call(b, "Start", null, false);
+                    Call(b, "Start", null);
                 }
         }
 
@@ -276,7 +276,7 @@ namespace UnityEngine
             {
                 if (i.time > Time.time || !invokes.Contains(i)) continue;
                 if (i.repeat > 0) i.time += i.repeat; else invokes.Remove(i);
-                if (!Call(i.target, i.method, null, false)) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
+                if (!Call(i.target, i.method, null)) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
             }
         }
 
@@ -338,7 +338,7 @@ namespace UnityEngine
             return AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled && !c.destroyed).ToArray();
         }
 
-        public static Collider2D ColliderAt(Vector3 screen)
+        static Collider2D ColliderAt(Vector3 screen)
         {
             Camera cam = Camera.main;
             if (cam == null) return null;

@@ -13,8 +13,6 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return Player.frameTime * timeScale; } }
-        public static float unscaledDeltaTime { get { return Player.frameTime; } }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         internal static void Advance() { time += deltaTime; unscaledTime += Player.frameTime; frameCount++; }
         internal static void Reset() { time = 0; unscaledTime = 0; frameCount = 0; timeScale = 1; }
     }
@@ -38,7 +36,6 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         public static bool multiTouchEnabled = true;
         public static int touchCount { get { return touchList.Length; } }
-        public static Touch[] touches { get { return touchList.ToArray(); } }
         public static Touch GetTouch(int index) { return touchList[index]; }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
@@ -55,12 +52,12 @@ namespace UnityEngine
         internal static void Reset() { EndFrame(); mouseHeld = false; touchList = new Touch[0]; mousePosition = Vector3.zero; }
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Screen
     {
         public static int width = 1080, height = 1920;
-        public static int sleepTimeout = SleepTimeout.SystemSetting;
+        public static int sleepTimeout;
     }
 
     public class Camera : Behaviour
@@ -88,7 +85,6 @@ namespace UnityEngine
     {
         public static int loadedLevel { get; internal set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
-        public static int levelCount { get { return Player.buildList.Length; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string persistentDataPath { get { return Player.dataPath; } }
         public static void LoadLevel(int index) { Player.RequestLoad(index); }
@@ -136,7 +132,5 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
     }
 }

@@ -12,8 +12,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 
         /// <summary>The copy Instantiate makes: a listener on an object of the copied hierarchy calls its copy, as the engine remaps persistent calls.</summary>
@@ -43,7 +41,6 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
@@ -51,13 +48,12 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public float fillAmount = 1f;
-        public bool preserveAspect;
         public void SetNativeSize() { if (sprite != null) rectTransform.sizeDelta = sprite.rect.size; }
     }
 
     public class RawImage : Graphic { public Texture texture; }
 
-    public class Text : Graphic { public string text = ""; public int fontSize = 14; }
+    public class Text : Graphic { public string text = ""; }
 
     public class Selectable : Behaviour
     {
@@ -66,7 +62,7 @@ namespace UnityEngine.UI
         public bool IsInteractable()
         {
             for (Transform t = transform; t != null; t = t.parent)
-                foreach (CanvasGroup g in t.GetComponents<CanvasGroup>()) if (!g.interactable || !g.blocksRaycasts) return false;
+                foreach (CanvasGroup g in t.gameObject.GetComponents<CanvasGroup>()) if (!g.interactable) return false;
             return interactable;
         }
     }
@@ -80,13 +76,10 @@ namespace UnityEngine.UI
     public class ScrollRect : Behaviour
     {
         public RectTransform content;
-        public bool horizontal = true, vertical = true;
-        public float horizontalNormalizedPosition, verticalNormalizedPosition;
     }
 
     public class CanvasScaler : Behaviour
     {
-        public Vector2 referenceResolution = new Vector2(1080, 1920);
         public float matchWidthOrHeight;
     }
 }
@@ -105,22 +98,19 @@ namespace UnityEngine
 
     public class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
-        public bool interactable = true, blocksRaycasts = true;
+        public bool interactable = true;
     }
 
     public class SpriteRenderer : Behaviour
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public int sortingOrder;
     }
 
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
-        protected virtual Vector2 Size { get { return Vector2.one; } }
+        protected virtual Vector2 Size { get { return new Vector2(1, 1); } }
         /// <summary>The collider's box in world space, scaled with its object.</summary>
         public Rect bounds
         {
@@ -128,18 +118,17 @@ namespace UnityEngine
             {
                 Vector3 s = transform.lossyScale, p = transform.position;
                 float w = Math.Abs(Size.x * s.x), h = Math.Abs(Size.y * s.y);
-                return new Rect(p.x + offset.x * s.x - w / 2, p.y + offset.y * s.y - h / 2, w, h);
+                return new Rect(p.x - w / 2, p.y - h / 2, w, h);
             }
         }
     }
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         protected override Vector2 Size { get { return size; } }
     }
 
-    public class Rigidbody2D : Component { public bool isKinematic; public float gravityScale = 1f; }
 
     public class Texture : Object
     {
@@ -169,8 +158,6 @@ namespace UnityEngine
         }
         public void Apply() { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-        public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
 
         /// <summary>A PNG file of the pixels (8-bit RGBA, rows top to bottom).</summary>
         public byte[] EncodeToPNG()
@@ -219,13 +206,11 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture == null ? "" : texture.name };
+            return new Sprite { rect = rect, name = texture == null ? "" : texture.name };
         }
     }
 }
