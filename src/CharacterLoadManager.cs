@@ -684,11 +684,13 @@ public class CharacterLoadManager : MonoBehaviour
             if (miniGamePanel.activeInHierarchy)
             {
                 menuManager.GetComponent<MenuManager>().ClosePopUpMenu(miniGamePanel);
+                SetCurrentMenuToBeInteractable();
                 return;
             }
             if (levelUnlockedItemPanel.activeInHierarchy)
             {
                 menuManager.GetComponent<MenuManager>().ClosePopUpMenu(levelUnlockedItemPanel);
+                CloseLevelUnlockRewardMenu();
                 return;
             }
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class MicrophoneRepeat : MonoBehaviour
 {
 	public AudioSource audioSource;
-	float power;
+	float power = 1;
 	float[] samples;
 	AudioClip audioClip;
 

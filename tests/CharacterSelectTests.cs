@@ -221,6 +221,18 @@ namespace Tests
             Assert.Equal("CharacterSelect", Application.loadedLevelName);
             Game.Run("key Escape", "wait 1");
             Assert.Equal("MainScene", Application.loadedLevelName);
+
+            // Escape on the mini-game reward popup gives the menu back, and on the unlock popup of a reward level with six
+            // dressed runs the clear that waited for it, as their close buttons do.
+            Game.Start("CharacterSelect", Saved(AllDressed()));
+            Game.Run("wait 1.1", "key Escape");
+            Assert.False(Active("MiniGameRewardPopup"));
+            Assert.True(MenuInteractable());
+            Game.Start("CharacterSelect", Saved(AllDressed(("Character5", Undressed), ("CurrentLevel", 2), ("CurrentLevelProgress", 0.9f))));
+            ReturnFromSavedLevel(5, HairAndJacket, 0.2f);
+            Game.Run("wait 6", "key Escape", "wait 1.1");
+            Assert.False(Selection(0).characterDressed);
+            Assert.True(Active("MiniGameRewardPopup"));
         }
 
         [Fact]

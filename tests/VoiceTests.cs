@@ -64,6 +64,9 @@ namespace Tests
             Assert.True(mic.soundRecording);
             Assert.NotEqual("0", Get<Text>("MicLoudness").text);
             Assert.False(Game.Logged("[audio] MicInput plays Microphone"));
+            float[] repeated = new float[44100];
+            Get<MicrophoneRepeat>("MicrophoneRepeat").audioSource.clip.GetData(repeated, 0);
+            Assert.Equal(0.6f, repeated.Max(Math.Abs), 2);
 
             Game.Run("wait 1");
             Assert.Equal(0f, input.loudness);
