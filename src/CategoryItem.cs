@@ -108,12 +108,11 @@ public class CategoryItem : MonoBehaviour
     {
         if(!isItem)
         {
-            // The current holder is pushed onto the back stack before it is hidden, so the back
-            // button can return to it.
-            ClothesManager.instance.backToPreviousCategoryButton.GetComponent<BackToPreviousCategory>().previousCategoryHolder.Add(transform.parent.gameObject);
-
             if (forwardHolder != null)
             {
+                // The current holder is pushed onto the back stack before it is hidden, so the back
+                // button can return to it.
+                ClothesManager.instance.backToPreviousCategoryButton.GetComponent<BackToPreviousCategory>().previousCategoryHolder.Add(transform.parent.gameObject);
                 forwardHolder.GetComponent<CategoryHolder>().SetScrollRect();
                 forwardHolder.SetActive(true);
                 transform.parent.gameObject.SetActive(false);
@@ -121,12 +120,9 @@ public class CategoryItem : MonoBehaviour
                 // The position is reset after the holder is activated and the scroll rect is set,
                 // so each sub-menu opens at its start position.
                 forwardHolder.transform.localPosition = forwardHolder.GetComponent<CategoryHolder>().holderStartPosition;
+                ClothesManager.instance.backToPreviousCategoryButton.GetComponent<BackToPreviousCategory>().currentCategoryHolder = forwardHolder;
+                ClothesManager.instance.currentCategoryHolderRect = forwardHolder.GetComponent<RectTransform>();
             }
-
-            // This runs even when forwardHolder is null; in that case reading its RectTransform
-            // throws.
-            ClothesManager.instance.backToPreviousCategoryButton.GetComponent<BackToPreviousCategory>().currentCategoryHolder = forwardHolder;
-            ClothesManager.instance.currentCategoryHolderRect = forwardHolder.GetComponent<RectTransform>();
 
             if (gameObject.tag == "MakeUp")
             {

@@ -504,6 +504,7 @@ public class CharacterLoadManager : MonoBehaviour
                 if (GlobalVariables.petsDressedInCharacterSelect == 6)
                 {
                     menuManager.GetComponent<MenuManager>().currentMenu.GetComponent<CanvasGroup>().interactable = false;
+                    CancelInvoke("SetCurrentMenuToBeInteractable");
                     StartCoroutine(ClearAllCharacterClothesAndPlayGraphics());
                 }
             break;

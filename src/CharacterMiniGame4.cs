@@ -130,9 +130,8 @@ public class CharacterMiniGame4 : MonoBehaviour {
                 UndressOneItem();
             } else {
                 // Removing the character from the list before the check lets the last character of
-                // a level end it.
-                UndressingGameManager.instance.charactersList.Remove(this.gameObject);
-                if (UndressingGameManager.instance.CheckForLevelFinished()) {
+                // a level end it; a second tap before the destroy removes nothing and ends no level.
+                if (UndressingGameManager.instance.charactersList.Remove(this.gameObject) && UndressingGameManager.instance.CheckForLevelFinished()) {
                     // Clearing a level adds 4 seconds and builds the next level after 0.2s.
                     Timer.instance.AddTime(4f);
                     UndressingGameManager.currentLevel++;

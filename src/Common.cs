@@ -24,9 +24,9 @@ public class CloseSavePicture : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // GetKey (held) rather than GetKeyDown, and only when the saved-picture popup is absent.
-        // This stops the key press that closes that popup from also closing the screenshot popup.
-        if (Input.GetKey(KeyCode.Escape) && GameObject.Find("PictureSaved") == null && this.gameObject.activeInHierarchy)
+        // Only when the saved-picture popup is absent, so the key press that closes that popup
+        // does not also close the screenshot popup.
+        if (Input.GetKeyDown(KeyCode.Escape) && GameObject.Find("PictureSaved") == null && this.gameObject.activeInHierarchy)
         {
             ClothesManager.instance.menuManager.GetComponent<MenuManager>().ClosePopUpMenu(GameObject.Find("CameraScreenShotPopup"));
         }

@@ -17,7 +17,7 @@ public class ExampleVoiceRepeater : MonoBehaviour
 
 		repeater.RegisterStartListen(StartListen);
 		repeater.RegisterStartTalking(StartTalking);
-		repeater.UnRegisterEndTalking(StopTalking);
+		repeater.RegisterEndTalking(StopTalking);
 		repeater.RegisterTalking(Talk);
 		repeater.RegisterTalkingLevelMute(Mute);
 		// Init is retried every frame from Update until microphone permission is granted.

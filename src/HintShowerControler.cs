@@ -170,10 +170,6 @@ public class HintShowerControler : MonoBehaviour
                         ((gameObject.transform.GetChild(0)).transform.GetChild(0)).GetComponent<Canvas>().sortingOrder = 5;
                         gameObject.transform.GetChild(0).GetComponent<Animator>().Play("HandClickHint", 0, 0);
                     }
-                    // This Play runs even when an overlay panel is open and the hint was just
-                    // cancelled, so the hand keeps animating under that panel.
-                    gameObject.transform.GetChild(0).GetComponent<Animator>().Play("HandClickHint", 0, 0);
-
                 }
             }
             else if (missionPanel.activeInHierarchy)
@@ -208,9 +204,6 @@ public class HintShowerControler : MonoBehaviour
                     ((gameObject.transform.GetChild(0)).transform.GetChild(0)).GetComponent<Canvas>().sortingOrder = 5;
                     gameObject.transform.GetChild(0).GetComponent<Animator>().Play("HandClickHint", 0, 0);
                 }
-                // Same as the dress-up branch: the hand keeps playing after cancellation while the
-                // screenshot image panel is open.
-                gameObject.transform.GetChild(0).GetComponent<Animator>().Play("HandClickHint", 0, 0);
             }
             else if (takeCameraShotPanel.activeInHierarchy)
             {
@@ -228,7 +221,6 @@ public class HintShowerControler : MonoBehaviour
                     ((gameObject.transform.GetChild(0)).transform.GetChild(0)).GetComponent<Canvas>().sortingOrder = 5;
                     gameObject.transform.GetChild(0).GetComponent<Animator>().Play("HandClickHint", 0, 0);
                 }
-                gameObject.transform.GetChild(0).GetComponent<Animator>().Play("HandClickHint", 0, 0);
             }
             else
             {

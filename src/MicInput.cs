@@ -21,7 +21,7 @@ public class MicInput : MonoBehaviour {
 	public static float MicLoudness;
 	public float recordingStartTime;
 
-	private bool soundPlayed;
+	private bool soundPlayed = true;
 
 	//mic initialization
 	void InitMic()
@@ -91,6 +91,8 @@ public class MicInput : MonoBehaviour {
             _isInitialized = false;
             soundForPlaying.Play();
             soundRecording = false;
+            // The user recording took the microphone over, so the looping buffer starts again.
+            InitMic();
         }
 
 		// Near-zero loudness counts as silence and ends recording. The next Update then plays the

@@ -9,10 +9,9 @@ public class MicrophoneInput : MonoBehaviour
 
 	private void Start()
 	{
-		// Throws when no microphone exists. Recording uses the default device (null), but the
-		// position is polled by this name.
+		// Throws when no microphone exists. Recording and the position poll use this name.
 		selectedDevice = Microphone.devices[0].ToString();
-		GetComponent<AudioSource>().clip = Microphone.Start(null, true, 10, 44100);
+		GetComponent<AudioSource>().clip = Microphone.Start(selectedDevice, true, 10, 44100);
 		GetComponent<AudioSource>().loop = true; // Set the AudioClip to loop
 		GetComponent<AudioSource>().mute = true; // Mute the sound, we don't want the player to hear it
 		// Start blocks until the microphone has written its first sample, so playback begins on

@@ -51,7 +51,8 @@ public class TakeScreenShotAndSave : MonoBehaviour {
 		}
 		
 		// Remembers whether the banner was visible so ShowShootingMenu restores it only in that
-		// case; the flag is never cleared here.
+		// case.
+		inhouseBannerActive = false;
 		if(GameObject.Find("ZenvirixBanner").transform.GetChild(0).gameObject.activeInHierarchy){
 			inhouseBannerActive = true;
 			GameObject.Find("ZenvirixBanner").GetComponent<ZenvirixBanner>().HideZenvirixBanner();
@@ -151,7 +152,7 @@ public class TakeScreenShotAndSave : MonoBehaviour {
 	public void SaveScreenShot(){
 		// A SaveScreenShot call on an inactive object does nothing.
 		if(gameObject.activeInHierarchy){
-			if( albumPath != string.Empty){
+			if( albumPath != directoryName + "/"){
 				try{
 					AskPermisionToCopyScreenShot();
 				}

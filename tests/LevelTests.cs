@@ -141,6 +141,14 @@ namespace Tests
             Game.Run("click BackButton", "click BackButton", "click HatCategory");
             Assert.True(Active("VacumButton"));
             Assert.False(Active("ShowerButton"));
+
+            // A category with no sub-menu only switches the mode, and the bar stays where it is.
+            Item("MakeUpCategory").forwardHolder = null;
+            Game.Run("click BackButton", "click MakeUpCategory");
+            Assert.True(Active("ShowerButton"));
+            Assert.True(Active("Root"));
+            Assert.False(Active("BackButton"));
+            Assert.Empty(Game.Errors());
         }
 
         [Fact]

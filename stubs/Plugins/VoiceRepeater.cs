@@ -30,7 +30,7 @@ public class VoiceRepeater : MonoBehaviour
 	// The caller registers again on every retry, so each listener is kept only once.
 	public void RegisterStartListen(Action action) { startListen -= action; startListen += action; }
 	public void RegisterStartTalking(Action action) { startTalking -= action; startTalking += action; }
-	public void UnRegisterEndTalking(Action action) { endTalking -= action; }
+	public void RegisterEndTalking(Action action) { endTalking -= action; endTalking += action; }
 	public void RegisterTalking(Action<float> action) { talking -= action; talking += action; }
 	public void RegisterTalkingLevelMute(Action<float> action) { talkingLevelMute -= action; talkingLevelMute += action; }
 
