@@ -50,8 +50,7 @@ public class TakeScreenShotAndSave : MonoBehaviour {
 			buttons[i].GetComponent<Image>().enabled = false;
 		}
 		
-		// Remembers whether the banner was visible so ShowShootingMenu restores it only in that
-		// case.
+		// Remembers whether the banner was visible so ShowShootingMenu restores it only in that case.
 		inhouseBannerActive = false;
 		if(GameObject.Find("ZenvirixBanner").transform.GetChild(0).gameObject.activeInHierarchy){
 			inhouseBannerActive = true;
