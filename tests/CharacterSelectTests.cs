@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Character select, LoadingScene and level progress: jobs 8, 9, 10 and the CharacterSelect step of job 20.
+    // Character select, LoadingScene, level progress and the CharacterSelect step of the tutorial.
     public class CharacterSelectTests
     {
         const string Undressed = "0-none,0-none,0-none,0-none,0-none,0-none,0-none,0-none,0-none,0-none,0-none,0-none,0-none,0-none";
@@ -65,7 +65,7 @@ namespace Tests
         static string Label() { return Manager.currentLevel.text; }
 
         [Fact]
-        public void Job8_SavedOutfitsDressTheirCharactersFadedAndNotSelectable()
+        public void SavedOutfitsDressTheirCharactersFadedAndNotSelectable()
         {
             Game.Start("MainScene", Saved(("Character1", HatAndDress), ("Character4", HairAndJacket), ("CurrentLevel", 2), ("CurrentLevelProgress", 0.4f), ("Tutorial", 1)));
             Game.Run("click ButtonPlay", "wait 1");
@@ -90,7 +90,7 @@ namespace Tests
             Assert.False(Active("LoadingAnimationHolder"));
         }
         [Fact]
-        public void Job9_AnUndressedCharacterLoadsLevelThroughLoadingScene()
+        public void AnUndressedCharacterLoadsLevelThroughLoadingScene()
         {
             Game.Start("CharacterSelect", Saved(("Tutorial", 1)));
             Game.Run("click SelectCharacter3/CharacterSelectionButton");
@@ -132,7 +132,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job10_ReturningFromASavedLevelFillsTheBarWrapsAtTheLevelUpAndShowsTheReward()
+        public void ReturningFromASavedLevelFillsTheBarWrapsAtTheLevelUpAndShowsTheReward()
         {
             Game.Start("CharacterSelect", Saved(("CurrentLevel", 1), ("CurrentLevelProgress", 0.8f), ("Tutorial", 1)));
             ReturnFromSavedLevel(2, HatAndDress, 0.5f);
@@ -161,7 +161,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job20_TheTutorialPicksTheFirstCharacterAndHintsPointAtTheCurrentOne()
+        public void TheTutorialPicksTheFirstCharacterAndHintsPointAtTheCurrentOne()
         {
             Game.Start("CharacterSelect");
             Game.Run("wait 5");

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The dress-up level (jobs 11 to 17, the Level parts of 4 and 20) and the rules they rest on.
+    // The dress-up level (with its shop and tutorial steps) and the rules it rests on.
     // Missions are random: seed 35 draws tShirt5, pants0, shoes0, jewels0; seed 43 draws dress0, jacket1, pants1, shoes0.
     public class LevelTests
     {
@@ -55,7 +55,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job11_MissionOnTheMissionCharacterAndPlayMissionOpensTheDressUp()
+        public void MissionOnTheMissionCharacterAndPlayMissionOpensTheDressUp()
         {
             StartLevel(35, play: false, character: 2);
             Assert.Equal(new[] { "tShirt5", "pants0", "shoes0", "jewels0" }, ClothesManager.resultItems.Select(i => i.name));
@@ -81,7 +81,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_DressUpThroughTheCategoryBarUntilTheFinishPanel()
+        public void DressUpThroughTheCategoryBarUntilTheFinishPanel()
         {
             StartLevel(35);
             Game.Run("click Body1Category", "click TShirtCategory");
@@ -228,7 +228,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job13_LevelVideoAndInAppLocks()
+        public void LevelVideoAndInAppLocks()
         {
             string data = Game.NewData();
             StartLevel(35, data: data);
@@ -306,7 +306,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job4_InAppItemOpensTheShopWhereBuyingSaysServiceUnavailable()
+        public void InAppItemOpensTheShopWhereBuyingSaysServiceUnavailable()
         {
             StartLevel(35);
             Game.Run("click ShoesCategory", "click shoes4");
@@ -325,7 +325,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job14_VacuumTakesClothesOffAndTheShowerCleansMakeUpAndHair()
+        public void VacuumTakesClothesOffAndTheShowerCleansMakeUpAndHair()
         {
             StartLevel(35);
             Game.Run("click HatCategory", "click hat0", "click BackButton", "click HairCategory");
@@ -385,7 +385,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job15_ResetBackgroundsAndZoom()
+        public void ResetBackgroundsAndZoom()
         {
             StartLevel(35);
             Wear("hat0", "tShirt5", "pants0", "blush0", "eyebrows2", "eyes2");
@@ -413,7 +413,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job16_SaveKeepsTheOutfitAndTheProgressAndShowsThemInCharacterSelect()
+        public void SaveKeepsTheOutfitAndTheProgressAndShowsThemInCharacterSelect()
         {
             StartLevel(35);
             Wear("tShirt5", "pants0", "shoes0", "jewels0");
@@ -475,7 +475,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job17_LeaveWithoutSavingPauseSoundAndHome()
+        public void LeaveWithoutSavingPauseSoundAndHome()
         {
             StartLevel(35, play: false);
             Game.Run("click ChangeCharacterButton");
@@ -513,7 +513,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job20_TutorialDrivesTheRealButtonsThenHintsPointAtTheNextOne()
+        public void TutorialDrivesTheRealButtonsThenHintsPointAtTheNextOne()
         {
             StartLevel(43, tutorialDone: false, play: false);
             void Tap(float wait) { Game.Run("click TutorialButton", "wait " + wait.ToString(System.Globalization.CultureInfo.InvariantCulture)); }

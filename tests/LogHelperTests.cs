@@ -5,7 +5,7 @@ namespace Tests
     public class LogHelperTests
     {
         [Fact]
-        public void Job29_HelpersWrapTheTextInRichTextTags()
+        public void HelpersWrapTheTextInRichTextTags()
         {
             Assert.Equal("<color=green>text</color>", "text".Colored(Colors.green));
             Assert.Equal("<color=#00FFFFFF>text</color>", "text".Colored("#00FFFFFF"));

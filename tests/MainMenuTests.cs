@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Jobs 1-7 and 28: the start, the main menu, its popups and the rules they rest on.
+    // The start, the main menu, its popups and the rules they rest on.
     public class MainMenuTests
     {
         /// <summary>The main menu loaded directly, with the day's reward (if any) arrived.</summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Jobs 21 to 24: mini-game navigation, memory cards, undressing, obstacles.
+    // Mini-game navigation, memory cards, undressing, obstacles.
     public class MiniGameTests
     {
         static string Text(string name) { return Game.Find(name).GetComponent<Text>().text; }
@@ -13,7 +13,7 @@ namespace Tests
         static GameObject[] Cats() { return Object.FindObjectsOfType<CharacterMiniGame4>().Select(c => c.gameObject).ToArray(); }
         static CardScript[] Cards() { return Object.FindObjectsOfType<CardScript>().OrderBy(c => int.Parse(c.name.Substring(4))).ToArray(); }
 
-        // ----- job 21: navigation -----
+        // ----- navigation -----
 
         [Fact]
         public void RewardOfferPlaysARandomMiniGameCountsTheRewardAndBackLeadsToCharacterSelect()
@@ -82,7 +82,7 @@ namespace Tests
             Assert.Equal("MainScene", Scene());
         }
 
-        // ----- job 22: memory cards -----
+        // ----- memory cards -----
 
         static void Pair(CardScript a, CardScript b) { Game.Run("tap " + a.name, "tap " + b.name, "wait 1"); }
 
@@ -148,7 +148,7 @@ namespace Tests
             Assert.Empty(Game.Errors());
         }
 
-        // ----- job 23: undressing -----
+        // ----- undressing -----
 
         /// <summary>Taps the first cat of the level until it is gone.</summary>
         static void ClearOneCat()
@@ -250,7 +250,7 @@ namespace Tests
             Assert.Empty(Game.Errors());
         }
 
-        // ----- job 24: obstacles -----
+        // ----- obstacles -----
 
         static Vector3 PlayerAt() { return Game.Find("Player").transform.position; }
         static Vector3 Tapped(bool left) { return new Vector3(left ? 200 : 880, 960, 0); }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Job 27 (ads and the native bridge) and the purchase half of job 4: purchases delivered by the test's own native
+    // Ads, the native bridge and purchases: purchases delivered by the test's own native
     // messages (InAppBought, PriceForAllInApps, OnInAppLoad), as billing never pays.
     public class NativeBridgeTests
     {

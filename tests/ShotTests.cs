@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Screenshot and camera shot of the Level (jobs 18 and 19) and what they rest on: the PNG written to app storage and
+    // Screenshot and camera shot of the Level and what they rest on: the PNG written to app storage and
     // deleted, the copy into the gallery folder, the popups closed one per back key, the webcam and its switch.
     public class ShotTests
     {
@@ -35,7 +35,7 @@ namespace Tests
         static string Gallery { get { return Path.Combine(Application.persistentDataPath, "Gallery", "DressUp"); } }
 
         [Fact]
-        public void Job18_ScreenshotWrittenShownSavedToTheGalleryAndDeleted()
+        public void ScreenshotWrittenShownSavedToTheGalleryAndDeleted()
         {
             FinishMission();
             Game.Run("click GoToScreenShotButton");
@@ -96,7 +96,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job19_CameraShotWithTheWebcamBehindTheDraggedCharacterThenBack()
+        public void CameraShotWithTheWebcamBehindTheDraggedCharacterThenBack()
         {
             FinishMission();
             Game.Run("click GoToCameraShotButton");

@@ -40,7 +40,7 @@ namespace Tests
         static int Repeats() { return Debug.messages.Count(m => m.StartsWith(Repeat)); }
 
         [Fact]
-        public void Job25_WhatIsSaidIsPlayedBack()
+        public void WhatIsSaidIsPlayedBack()
         {
             StartVoiceGame(Speech);
             Game.Run("wait 2.5");
@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job26_MicrophoneComponentsHearTheInput()
+        public void MicrophoneComponentsHearTheInput()
         {
             StartVoiceGame(Speech);
             MicrophoneInput input = Get<MicrophoneInput>("AudioInputObject");

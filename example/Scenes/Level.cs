@@ -57,7 +57,7 @@ namespace Example
             public LevelShots shots;
         }
 
-        /// <summary>The screenshot and camera-shot panels (issue 6 gives them their scripts and the rest of their objects).</summary>
+        /// <summary>The screenshot and camera-shot panels.</summary>
         sealed class LevelShots
         {
             public GameObject screenShotPanel, cameraShotPanel, screenShotPopup, screenShotButton, cameraShotButton;
