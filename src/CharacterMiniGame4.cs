@@ -35,8 +35,8 @@ public class CharacterMiniGame4 : MonoBehaviour {
             case 0: //head items
                 int whichOne = Random.Range(0, 2);
                 if(whichOne == 0) { //hats
-                    int randomHair = Random.Range(0, GlobalVariables.globalVariables.hat.Length);
-                    this.GetComponent<Character>().hat.GetComponent<Image>().sprite = GlobalVariables.globalVariables.hat[randomHair];
+                    int randomHat = Random.Range(0, GlobalVariables.globalVariables.hat.Length);
+                    this.GetComponent<Character>().hat.GetComponent<Image>().sprite = GlobalVariables.globalVariables.hat[randomHat];
                     items.Add(this.GetComponent<Character>().hat.GetComponent<Image>());
                 } else { //hair
                     int randomHair = Random.Range(0, GlobalVariables.globalVariables.hair.Length);
@@ -68,8 +68,8 @@ public class CharacterMiniGame4 : MonoBehaviour {
                 } 
                     break;
             case 4: //jackets and vestcoats
-                int bla = Random.Range(0, 2);
-                if(bla == 0) //vestcoats
+                int vestcoatOrJacket = Random.Range(0, 2);
+                if(vestcoatOrJacket == 0) //vestcoats
                 {
                     int randomJacket = Random.Range(0, GlobalVariables.globalVariables.vestcoat.Length);
                     this.GetComponent<Character>().vestcoat.GetComponent<Image>().sprite = GlobalVariables.globalVariables.vestcoat[randomJacket];
@@ -84,8 +84,8 @@ public class CharacterMiniGame4 : MonoBehaviour {
                 }
                 break;
             case 5: //lower body items
-                int blub = Random.Range(0, 2);
-                if(blub == 0) //pants
+                int pantsOrSkirt = Random.Range(0, 2);
+                if(pantsOrSkirt == 0) //pants
                 {
                     int randomPant = Random.Range(0, GlobalVariables.globalVariables.pants.Length);
                     this.GetComponent<Character>().pants.GetComponent<Image>().sprite = GlobalVariables.globalVariables.pants[randomPant];

@@ -690,9 +690,9 @@ public class ClothesManager : MonoBehaviour
 
         // Range(0, 2) returns 0 or 1, so the optional categories (head, glasses, body 2, jewel)
         // each appear with about a one in two chance.
-        var whichFirst = UnityEngine.Random.Range(0, 2);
+        var includeOptional = UnityEngine.Random.Range(0, 2);
         int number = -1;
-        if (whichFirst == 1)
+        if (includeOptional == 1)
         {
             number = UnityEngine.Random.Range(0, head.Count);
             // Only types 1 and 20 set a category flag. A head item of any other type is still
@@ -724,8 +724,8 @@ public class ClothesManager : MonoBehaviour
                 premium = true;
         }
 
-        whichFirst = UnityEngine.Random.Range(0, 2);
-        if (whichFirst == 1)
+        includeOptional = UnityEngine.Random.Range(0, 2);
+        if (includeOptional == 1)
         {
             number = UnityEngine.Random.Range(0, glasses.Count);
             missionCharacters[GlobalVariables.selectedCharacterIndex].GetComponent<Character>().glasses.GetComponent<Image>().sprite = glasses[number].spriteForObject;
@@ -741,7 +741,7 @@ public class ClothesManager : MonoBehaviour
 
         // Body 1 is always part of the mission, so body1 must not be empty.
         number = UnityEngine.Random.Range(0, body1.Count);
-        var skirt = false;
+        var dressChosen = false;
         switch (body1[number].itemType)
         {
             case 8:
@@ -749,9 +749,9 @@ public class ClothesManager : MonoBehaviour
                 missionCharactersPause[GlobalVariables.selectedCharacterIndex].GetComponent<Character>().dress.GetComponent<Image>().sprite = body1[number].spriteForObject;
                 missionCharacters[GlobalVariables.selectedCharacterIndex].GetComponent<Character>().dress.GetComponent<Image>().SetNativeSize();
                 missionCharactersPause[GlobalVariables.selectedCharacterIndex].GetComponent<Character>().dress.GetComponent<Image>().SetNativeSize();
-                // A dress sets the skirt flag, which forces the legs pick below to be pants. This
+                // A dress sets dressChosen, which forces the legs pick below to be pants. This
                 // way a skirt and a dress never appear together.
-                skirt = true;
+                dressChosen = true;
                 resultCategories[5] = 1;
                 break;
 
@@ -785,8 +785,8 @@ public class ClothesManager : MonoBehaviour
         if (body1[number].itemLockType == 0)
             premium = true;
 
-        whichFirst = UnityEngine.Random.Range(0, 2);
-        if (whichFirst == 1)
+        includeOptional = UnityEngine.Random.Range(0, 2);
+        if (includeOptional == 1)
         {
             number = UnityEngine.Random.Range(0, body2.Count);
             missionCharacters[GlobalVariables.selectedCharacterIndex].GetComponent<Character>().vestcoat.GetComponent<Image>().sprite = body2[number].spriteForObject;
@@ -817,7 +817,7 @@ public class ClothesManager : MonoBehaviour
                 break;
 
             case 10:
-                if (skirt == false)
+                if (dressChosen == false)
                 {
                     missionCharacters[GlobalVariables.selectedCharacterIndex].GetComponent<Character>().skirt.GetComponent<Image>().sprite = legs[number].spriteForObject;
                     missionCharactersPause[GlobalVariables.selectedCharacterIndex].GetComponent<Character>().skirt.GetComponent<Image>().sprite = legs[number].spriteForObject;
@@ -861,8 +861,8 @@ public class ClothesManager : MonoBehaviour
         if (feet[number].itemLockType == 0)
             premium = true;
 
-        whichFirst = UnityEngine.Random.Range(0, 2);
-        if (whichFirst == 1)
+        includeOptional = UnityEngine.Random.Range(0, 2);
+        if (includeOptional == 1)
         {
             // Without the premium flag the jewel is always jewelry[2], so the pool needs at least
             // three entries. This branch does not update premium.

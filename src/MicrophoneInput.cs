@@ -33,12 +33,12 @@ public class MicrophoneInput : MonoBehaviour
 		// This is 256 samples of channel 0. The mean absolute value stays in 0..1 for normalized
 		// audio.
 		float[] data = new float[256];
-		float a = 0;
+		float sum = 0;
 		GetComponent<AudioSource>().GetOutputData(data, 0);
 		foreach (float s in data)
 		{
-			a += Mathf.Abs(s);
+			sum += Mathf.Abs(s);
 		}
-		return a / 256f;
+		return sum / 256f;
 	}
 }

@@ -263,16 +263,16 @@ public class SoundManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Lowers volume by time per frame until it reaches exactly 0, then stops and restores the
+    /// Lowers volume by step per frame until it reaches exactly 0, then stops and restores the
     /// starting volume so the next Play is not silent. Example: from 1.0 at a step of 0.005, that
     /// takes 200 frames, about 3.3 s at 60 fps.
     /// </summary>
-    IEnumerator FadeOut(AudioSource sound,float time)
+    IEnumerator FadeOut(AudioSource sound,float step)
     {
         float originalVolume = sound.volume;
         while (sound.volume != 0)
         {
-            sound.volume = Mathf.MoveTowards(sound.volume,0,time);
+            sound.volume = Mathf.MoveTowards(sound.volume,0,step);
             yield return null;
         }
         sound.Stop();

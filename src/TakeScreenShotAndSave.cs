@@ -98,9 +98,9 @@ public class TakeScreenShotAndSave : MonoBehaviour {
 				
 			}
 			
-			using(var juceClass = new AndroidJavaClass("com.zenvirix.androidutils.Utils")) {
-				if (juceClass != null) {
-					AndroidJavaObject instance = juceClass.CallStatic<AndroidJavaObject>("CreateInstance");	
+			using(var utilsClass = new AndroidJavaClass("com.zenvirix.androidutils.Utils")) {
+				if (utilsClass != null) {
+					AndroidJavaObject instance = utilsClass.CallStatic<AndroidJavaObject>("CreateInstance");	
 					instance.Call("setContext", currentActivity);
 					// The gallery refresh is posted to the Android UI thread instead of running on
 					// Unity's thread.
