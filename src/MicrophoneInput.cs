@@ -10,7 +10,7 @@ public class MicrophoneInput : MonoBehaviour
 	private void Start()
 	{
 		// Throws when no microphone exists. Recording and the position poll use this name.
-		selectedDevice = Microphone.devices[0].ToString();
+		selectedDevice = Microphone.devices[0];
 		GetComponent<AudioSource>().clip = Microphone.Start(selectedDevice, true, 10, 44100);
 		GetComponent<AudioSource>().loop = true; // Set the AudioClip to loop
 		GetComponent<AudioSource>().mute = true; // Mute the sound, we don't want the player to hear it

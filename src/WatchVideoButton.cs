@@ -12,7 +12,7 @@ public class WatchVideoButton : MonoBehaviour
 		ZenvirixCMS.Instance.FlurryEvent("VideoWatched", "VideoAd", "1");
 
 		// The lock state is saved before CheckIfAvailable refreshes the item.
-		GlobalVariables.lockTypeVideo[ClothesManager.videoRewarditem.lockIndex] = "" + "80";
+		GlobalVariables.lockTypeVideo[ClothesManager.videoRewarditem.lockIndex] = "80";
 		GlobalVariables.SaveLockVideoTypeUnlockables();
 
 		ClothesManager.videoRewarditem.CheckIfAvailable();

@@ -233,7 +233,7 @@ namespace Example
                 {
                     Sprite sprite = catalogue[pairs ? 2 * i : i];
                     int lockType = LevelLockType(type, i, count);
-                    int lockIndex = lockType == 1 ? (count == 4 ? 3 : 2) : lockType == 2 ? videoIndex++ : 0;
+                    int lockIndex = lockType == 1 ? (count == MakeUpPairs ? 3 : 2) : lockType == 2 ? videoIndex++ : 0;
                     s.items[sprite.name] = LevelItem(h.transform, sprite, pairs ? catalogue[2 * i + 1] : null, type, lockType, lockIndex);
                 }
             }
@@ -273,7 +273,7 @@ namespace Example
         // ShopManager's unlock-all leaves lipstick (22) and mascara (25) out, so they have no in-app item.
         static int LevelLockType(int type, int i, int count)
         {
-            if (count == 4) return type == 21 && i == 3 ? 1 : type == 25 && i == 3 ? 0 : new[] { 0, 0, 2, 3 }[i];
+            if (count == MakeUpPairs) return type == 21 && i == 3 ? 1 : type == 25 && i == 3 ? 0 : new[] { 0, 0, 2, 3 }[i];
             return type == 22 && i == 4 ? 0 : new[] { 0, 0, 1, 2, 3, 0 }[i];
         }
 
